@@ -401,35 +401,35 @@ public class CarController : MonoBehaviour
 	// Steering angle is capped at 35 degrees whatever the upgrade level.
 	if(maxAngle>35f) maxAngle=35f;
 	
-	float z=1*(100+PlayerPrefs.GetInt("WheelLevel"))/100;
+	float z=1f*(100+PlayerPrefs.GetInt("WheelLevel"))/100;
 	if(z>1.5f) z=pr;
 		
-	int q=(int)(z);
+	float q=z;
 	WheelFrictionCurve frictionLB=WC_LB.forwardFriction;
 	frictionLB.stiffness=q;
 	WC_LB.forwardFriction=frictionLB;
 		
-	int w=(int)(z);
+	float w=z;
 	WheelFrictionCurve frictionLF=WC_LF.forwardFriction;
 	frictionLF.stiffness=w;
 	WC_LF.forwardFriction=frictionLF;
 		
-	int e=(int)(z);
+	float e=z;
 	WheelFrictionCurve frictionLM=WC_LM.forwardFriction;
 	frictionLM.stiffness=e;
 	WC_LM.forwardFriction=frictionLM;
 		
-	int r=(int)(z);
+	float r=z;
 	WheelFrictionCurve frictionRB=WC_RB.forwardFriction;
 	frictionRB.stiffness=r;
 	WC_RB.forwardFriction=frictionRB;
 		
-	int t=(int)(z);
+	float t=z;
 	WheelFrictionCurve frictionRF=WC_RF.forwardFriction;
 	frictionRF.stiffness=t;
 	WC_RF.forwardFriction=frictionRF;
 		
-	int y=(int)(z);
+	float y=z;
 	WheelFrictionCurve frictionRM=WC_RM.forwardFriction;
 	frictionRM.stiffness=y;
 	WC_RM.forwardFriction=frictionRM;
