@@ -11,6 +11,9 @@ public static class Scenes {
 
 	public const string PartnerApp = "com.example.partnerapp";
 
+	// An asset that every leaderboard row starts with.
+	public static readonly Material AvatarMaterial = new Material { name = "Avatar" };
+
 	public static void Build (string scene) {
 		if(scene == "TTS_StartMenu") StartMenu();
 		else if(scene.StartsWith("TTS_Level-")) Level();
@@ -56,7 +59,7 @@ public static class Scenes {
 		fields.playerId = Make("playerId", "Untagged", row).AddComponent<TextMesh>();
 		fields.playerName = Make("playerName", "Untagged", row).AddComponent<TextMesh>();
 		fields.avatar = Make("avatar", "Untagged", row);
-		fields.avatar.AddComponent<Renderer>().material = new Material { name = "Avatar" };
+		fields.avatar.AddComponent<Renderer>().material = AvatarMaterial;
 	}
 
 	static void Level () {

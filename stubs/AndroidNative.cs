@@ -130,12 +130,13 @@ public class AN_PackageCheckResult {
 	public bool IsSucceeded;
 }
 
-/// <summary>Answers package checks on its next frame, as the phone answers them later.</summary>
+/// <summary>Answers a package check one frame after it was asked, as the phone answers later.</summary>
 public class AndroidNativeUtility : SA_Singleton<AndroidNativeUtility> {
 	public static event Action<AN_PackageCheckResult> OnPackageCheckResult = delegate { };
 	/// <summary>Host: the apps that are on the phone.</summary>
 	public readonly List<string> installed = new List<string>();
-	readonly List<string> checks = new List<string>();
+	List<string> checks = new List<string>();
+	List<string> answering = new List<string>();
 
 	public static AndroidNativeUtility Instance { get { return instance; } }
 
@@ -144,9 +145,9 @@ public class AndroidNativeUtility : SA_Singleton<AndroidNativeUtility> {
 	}
 
 	void Update () {
-		foreach(string packageName in checks.ToArray()) {
-			checks.Remove(packageName);
+		foreach(string packageName in answering)
 			OnPackageCheckResult(new AN_PackageCheckResult { packageName = packageName, IsSucceeded = installed.Contains(packageName) });
-		}
+		answering = checks;
+		checks = new List<string>();
 	}
 }
