@@ -187,11 +187,12 @@ public class GameTests {
 	[Fact]
 	public void PoorerReplayNeverLowersStars () {
 		CarController car = Level("pref TTS_Level-1_Stars 3");
-		car.timeLeft = 10;
+		car.timeLeft = 50;
 		Host.Do("arrive");
 		Host.Wait(8);
-		Assert.Equal(10 * 20 + 3 * 70, car.LevelPoints);
-		Assert.False(On("Star1Slot"));
+		Assert.Equal(50 * 20 + 3 * 70, car.LevelPoints);
+		Assert.True(On("Star1Slot"));
+		Assert.False(On("Star2Slot"));
 		Assert.Equal(3, PlayerPrefs.GetInt("TTS_Level-1_Stars"));
 	}
 
@@ -223,18 +224,23 @@ public class GameTests {
 	[Fact]
 	public void TrailerCountsItsCargoAtStart () {
 		Level();
+		CarController.WareCount = 0;
+		O("WareInbound").SendMessage("Start");
 		Assert.Equal(3, CarController.WareCount);
 	}
 
 	[Fact]
 	public void WheelsSitOnTheGroundOrHangAndRoll () {
 		CarController car = Level("speed 10", "wait 0.04");
-		Transform wheel = O("Wheel_LB").transform;
-		Assert.Equal(0.6f, wheel.position.y, 3);
-		Assert.Equal(6 * car.WC_LB.rpm * 0.02f, wheel.eulerAngles.x, 1);
+		foreach(string name in new string[] { "Wheel_LB", "Wheel_LF" }) {
+			Transform wheel = O(name).transform;
+			Assert.Equal(0.6f, wheel.position.y, 3);
+			Assert.Equal(6 * car.WC_LB.rpm * 0.02f, wheel.eulerAngles.x, 1);
+		}
 		car.transform.position = new Vector3(0, 10, 0);
 		Host.Wait(0.02f);
-		Assert.Equal(9f, wheel.position.y, 3);
+		Assert.Equal(9f, O("Wheel_LB").transform.position.y, 3);
+		Assert.Equal(9f, O("Wheel_LF").transform.position.y, 3);
 	}
 
 	[Fact]
