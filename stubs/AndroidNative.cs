@@ -27,7 +27,7 @@ public abstract class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour {
 	}
 }
 
-public enum GPGameRequestType { TYPE_GIFT = 1, TYPE_WISH = 2 }
+public enum GPGameRequestType { TYPE_GIFT = 1 }
 
 public enum GP_GamesActivityResultCodes { RESULT_OK, RESULT_SEND_REQUEST_FAILED }
 
