@@ -109,6 +109,8 @@ public static class Host {
 			AndroidNativeUtility.Instance.installed.Add(arg);
 			return "installed " + arg;
 		case "ad":
+			Advertisement.notReady.Clear();
+			if(arg == "none") Advertisement.notReady.Add("rewardedVideoZone");
 			Advertisement.nextResult = arg == "skipped" ? ShowResult.Skipped : ShowResult.Finished;
 			return "next video " + Advertisement.nextResult;
 		}

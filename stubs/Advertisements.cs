@@ -1,6 +1,8 @@
-// Stand-in for the engine's ads (UnityEngine.Advertisements). No ad is shown: the video is ready
-// once initialized, and Show reports the result that the host has set for the next video.
+// Stand-in for the engine's ads (UnityEngine.Advertisements). No ad is shown: a placement is ready
+// once initialized unless the host says it has no video, and Show reports the result that the host
+// has set for the next video (failed where none is ready).
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine.Advertisements {
 
@@ -14,6 +16,8 @@ namespace UnityEngine.Advertisements {
 		static bool initialized;
 		/// <summary>Set by the host: how the next video ends.</summary>
 		public static ShowResult nextResult = ShowResult.Finished;
+		/// <summary>Set by the host: placements that have no video ready.</summary>
+		public static readonly List<string> notReady = new List<string>();
 
 		public static bool isSupported { get { return true; } }
 
@@ -21,16 +25,12 @@ namespace UnityEngine.Advertisements {
 			initialized = true;
 		}
 
-		public static bool IsReady () {
-			return initialized;
-		}
-
 		public static bool IsReady (string zoneId) {
-			return initialized;
+			return initialized && !notReady.Contains(zoneId);
 		}
 
 		public static void Show (string zoneId, ShowOptions options) {
-			ShowResult result = nextResult;
+			ShowResult result = IsReady(zoneId) ? nextResult : ShowResult.Failed;
 			nextResult = ShowResult.Finished;
 			Console.WriteLine("Ad " + zoneId + ": " + result);
 			options.resultCallback(result);

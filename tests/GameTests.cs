@@ -14,6 +14,7 @@ public class GameTests {
 		PlayerPrefs.DeleteAll();
 		AndroidMessage.last = null;
 		Application.openedURL = null;
+		UnityEngine.Advertisements.Advertisement.notReady.Clear();
 		Host.Start();
 		foreach(string line in lines) Host.Do(line);
 	}
@@ -142,6 +143,14 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void ResumingAfterTheRunEndedKeepsItEnded () {
+		CarController car = Level("snap", "key Escape", "key Escape", "press GasPad", "wait 0.1");
+		Assert.Equal(0f, car.WC_LB.motorTorque);
+		Level("wait 5", "arrive", "wait 2", "key Menu", "click GamePanelRoot resumeGame", "wait 20");
+		Assert.False(On("GameOverPanel"));
+	}
+
+	[Fact]
 	public void ChangeCameraTogglesAndTellsThePanel () {
 		Level("click Truck changeCamera");
 		Assert.True(On("TruckCamera2"));
@@ -194,6 +203,18 @@ public class GameTests {
 		Assert.True(On("Star1Slot"));
 		Assert.False(On("Star2Slot"));
 		Assert.Equal(3, PlayerPrefs.GetInt("TTS_Level-1_Stars"));
+	}
+
+	[Fact]
+	public void EachWareScoredOnceWhenAFrameRunsTwoPhysicsSteps () {
+		CarController car = Level();
+		car.timeLeft = 1;
+		Host.Do("arrive");
+		for(int i = 0; i < 200; i++) {
+			car.FixedUpdate();
+			Host.Wait(0.02f);
+		}
+		Assert.Equal(20 + 3 * 70, car.LevelPoints);
 	}
 
 	[Fact]
@@ -315,6 +336,12 @@ public class GameTests {
 		Menu("ad skipped", "click RewardedVideo watchVideoAd", "wait 1", "click RewardedVideo watchVideoAd");
 		Assert.Equal(0, PlayerPrefs.GetInt("UserMoney"));
 		Assert.StartsWith("Next Bonus", Text("WatchVideoLabel"));
+	}
+
+	[Fact]
+	public void NoRewardedVideoReadyStartsNoCooldown () {
+		Menu("ad none", "click RewardedVideo watchVideoAd", "wait 0.02");
+		Assert.Equal("No bonus video available. Try later", Text("WatchVideoLabel"));
 	}
 
 	[Fact]

@@ -480,8 +480,8 @@ public class CarController : MonoBehaviour
 		else 
 		{
 		isGamePaused=false;
-		timerActive = true;
-		carStop=false;
+		carStop=gameOverGUI || TargetArrivedGUI;
+		timerActive = !carStop;
 		Time.timeScale=1f;
 		
 		GamePanelRoot.SendMessage("resumeGame");
@@ -497,8 +497,8 @@ public class CarController : MonoBehaviour
 	public void resumeGame()
 	{
 	isGamePaused=false;
-	timerActive = true;
-	carStop=false;
+	carStop=gameOverGUI || TargetArrivedGUI;
+	timerActive = !carStop;
 	Time.timeScale=1f;
 	
 	if(GameObject.FindGameObjectWithTag("GamePausePanel")) 	GamePanelRoot.SendMessage("resumeGame");
@@ -686,7 +686,10 @@ public class CarController : MonoBehaviour
    	 if(GameObject.FindGameObjectsWithTag("Ware").Length>0)
    	 {
    	 WareCount--;
-    Destroy(GameObject.FindGameObjectsWithTag("Ware")[0].gameObject);
+   	 GameObject ware=GameObject.FindGameObjectsWithTag("Ware")[0];
+   	 // Hidden at once, so a second physics step in the same frame cannot find and score it again.
+   	 ware.SetActive(false);
+    Destroy(ware);
    	
    	if(PlayerPrefs.GetInt("GooglePlayStatus",1)==1)
    	LevelPoints+=WarePrice*2;

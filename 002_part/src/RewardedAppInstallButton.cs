@@ -33,6 +33,12 @@ public class RewardedAppInstallButton : MonoBehaviour {
 		}
 	}
 
+	void OnDestroy () {
+		// A check still pending when the button goes must not report to it.
+		AndroidNativeUtility.OnPackageCheckResult -= OnPackageCheckResult_Start;
+		AndroidNativeUtility.OnPackageCheckResult -= OnPackageCheckResult;
+	}
+
 	public void OnPointerClick () {
 		AndroidNativeUtility.OnPackageCheckResult += OnPackageCheckResult;
 		AndroidNativeUtility.Instance.CheckIsPackageInstalled(AppPackageName);

@@ -45,6 +45,7 @@ public class TruckSearchController : MonoBehaviour {
 	}
 
 	void TriggerEventOnPress () {
+		if(!Truck) return;
 		if(EventTriggerName == "GasPad") {
 			Truck.SendMessage("GasPadPressed");
 		} else if(EventTriggerName == "BackPad") {
@@ -53,6 +54,7 @@ public class TruckSearchController : MonoBehaviour {
 	}
 	
 	void TriggerEventOnRelease () {
+		if(!Truck) return;
 		if(EventTriggerName == "GasPad") {
 			Truck.SendMessage("GasPadReleased");
 		} else if(EventTriggerName == "BackPad") {

@@ -99,7 +99,7 @@ public class UnityAdsController : MonoBehaviour {
 	}
 
 	public void watchVideoAd () {
-		if(LastRewardVideoClickTime <= 0 && Advertisement.IsReady()) {
+		if(LastRewardVideoClickTime <= 0 && Advertisement.IsReady("rewardedVideoZone")) {
 			
 			AndroidGoogleAnalytics.instance.SendEvent("Ads", "watchVideoAd", "rewardedVideo", 1);
 			
