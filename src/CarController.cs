@@ -165,7 +165,6 @@ public class CarController : MonoBehaviour
 	public void Start () 
 	{
 	
-	float pr=1.5f;
 
 	// The engine and brake sources are added at runtime, so none need to exist on the prefab. They
 	// must be created before FixedUpdate uses them.
@@ -223,171 +222,129 @@ public class CarController : MonoBehaviour
 	// for the truck and -5.5 for the trailer. Below 1, both keep their scene positions.
 	if(PlayerPrefs.GetInt("SteeringLevel")>=100)
 	{
-		float zz=-10f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-7.5f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-10f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-7.5f,TrailCOM.transform.localPosition.z);
 	}
 	
 	else 
 	if(PlayerPrefs.GetInt("SteeringLevel")>=95)
 	{
-		float zz=-9.5f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-7.25f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-9.5f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-7.25f,TrailCOM.transform.localPosition.z);
 	}
 	else 
 	if(PlayerPrefs.GetInt("SteeringLevel")>=90)
 	{
-		float zz=-9.25f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-7f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-9.25f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-7f,TrailCOM.transform.localPosition.z);
 	}
 	else 
 	if(PlayerPrefs.GetInt("SteeringLevel")>=85)
 	{
-		float zz=-9f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-6.75f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-9f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-6.75f,TrailCOM.transform.localPosition.z);
 	}
 	else 
 	if(PlayerPrefs.GetInt("SteeringLevel")>=80)
 	{
-		float zz=-8.75f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-6.5f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-8.75f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-6.5f,TrailCOM.transform.localPosition.z);
 	}
 	else 
 	if(PlayerPrefs.GetInt("SteeringLevel")>=75)
 	{
-		float zz=-8.5f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-6.25f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-8.5f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-6.25f,TrailCOM.transform.localPosition.z);
 	}
 	else 
 	if(PlayerPrefs.GetInt("SteeringLevel")>=70)
 	{
-		float zz=-8.25f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-6f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-8.25f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-6f,TrailCOM.transform.localPosition.z);
 	}
 	else 
 	if(PlayerPrefs.GetInt("SteeringLevel")>=65)
 	{
-		float zz=-8f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-5.75f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-8f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-5.75f,TrailCOM.transform.localPosition.z);
 	}
 	else 
 	if(PlayerPrefs.GetInt("SteeringLevel")>=60)
 	{
-		float zz=-7.75f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-5.5f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-7.75f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-5.5f,TrailCOM.transform.localPosition.z);
 	}
 	else 
 	if(PlayerPrefs.GetInt("SteeringLevel")>=55)
 	{
-		float zz=-7.5f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-5.25f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-7.5f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-5.25f,TrailCOM.transform.localPosition.z);
 	}
 	else 
 	if(PlayerPrefs.GetInt("SteeringLevel")>=50)
 	{
-		float zz=-7.25f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-5f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-7.25f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-5f,TrailCOM.transform.localPosition.z);
 	}
 	else 
 	if(PlayerPrefs.GetInt("SteeringLevel")>=45)
 	{
-		float zz=-7f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-4.75f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-7f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-4.75f,TrailCOM.transform.localPosition.z);
 	}
 	else 
 	if(PlayerPrefs.GetInt("SteeringLevel")>=40)
 	{
-		float zz=-6.75f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-4.5f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-6.75f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-4.5f,TrailCOM.transform.localPosition.z);
 	}
 	else 
 	if(PlayerPrefs.GetInt("SteeringLevel")>=35)
 	{
-		float zz=-6.5f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-4.25f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-6.5f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-4.25f,TrailCOM.transform.localPosition.z);
 	}
 	else
 	if(PlayerPrefs.GetInt("SteeringLevel")>=30)
 	{
-		float zz=-6.25f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-4f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-6.25f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-4f,TrailCOM.transform.localPosition.z);
 	}
 	else 
 	if(PlayerPrefs.GetInt("SteeringLevel")>=23)
 	{
-		float zz=-6f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-3.75f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-6f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-3.75f,TrailCOM.transform.localPosition.z);
 	}
 	else 
 	if(PlayerPrefs.GetInt("SteeringLevel")>=20)
 	{
-		float zz=-5.75f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-3.5f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-5.75f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-3.5f,TrailCOM.transform.localPosition.z);
 	}
 	else 
 	if(PlayerPrefs.GetInt("SteeringLevel")>=15)
 	{
-		float zz=-5.5f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-3f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-5.5f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-3f,TrailCOM.transform.localPosition.z);
 	}
 	else 
 	if(PlayerPrefs.GetInt("SteeringLevel")>=10)
 	{
-		float zz=-4.5f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-2.5f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-4.5f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-2.5f,TrailCOM.transform.localPosition.z);
 	}
 	else 
 	if(PlayerPrefs.GetInt("SteeringLevel")>=5)
 	{
-		float zz=-4.25f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-2.25f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-4.25f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-2.25f,TrailCOM.transform.localPosition.z);
 	}
 	else 
 	if(PlayerPrefs.GetInt("SteeringLevel")>=1)
 	{
-		float zz=-4f;
-		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,zz,COM.transform.localPosition.z);
-		float zz2=-2f;
-		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,zz2,TrailCOM.transform.localPosition.z);
+		COM.transform.localPosition=new Vector3(COM.transform.localPosition.x,-4f,COM.transform.localPosition.z);
+		TrailCOM.transform.localPosition=new Vector3(TrailCOM.transform.localPosition.x,-2f,TrailCOM.transform.localPosition.z);
 	}
 	
 	// Each upgrade level adds one percent. For example, EngineLevel 20 gives maxTorque * 120 /
@@ -401,37 +358,31 @@ public class CarController : MonoBehaviour
 	// Steering angle is capped at 35 degrees whatever the upgrade level.
 	if(maxAngle>35f) maxAngle=35f;
 	
-	float z=1f*(100+PlayerPrefs.GetInt("WheelLevel"))/100;
-	if(z>1.5f) z=pr;
+	float stiffness=1f*(100+PlayerPrefs.GetInt("WheelLevel"))/100;
+	if(stiffness>1.5f) stiffness=1.5f;
 		
-	float q=z;
 	WheelFrictionCurve frictionLB=WC_LB.forwardFriction;
-	frictionLB.stiffness=q;
+	frictionLB.stiffness=stiffness;
 	WC_LB.forwardFriction=frictionLB;
 		
-	float w=z;
 	WheelFrictionCurve frictionLF=WC_LF.forwardFriction;
-	frictionLF.stiffness=w;
+	frictionLF.stiffness=stiffness;
 	WC_LF.forwardFriction=frictionLF;
 		
-	float e=z;
 	WheelFrictionCurve frictionLM=WC_LM.forwardFriction;
-	frictionLM.stiffness=e;
+	frictionLM.stiffness=stiffness;
 	WC_LM.forwardFriction=frictionLM;
 		
-	float r=z;
 	WheelFrictionCurve frictionRB=WC_RB.forwardFriction;
-	frictionRB.stiffness=r;
+	frictionRB.stiffness=stiffness;
 	WC_RB.forwardFriction=frictionRB;
 		
-	float t=z;
 	WheelFrictionCurve frictionRF=WC_RF.forwardFriction;
-	frictionRF.stiffness=t;
+	frictionRF.stiffness=stiffness;
 	WC_RF.forwardFriction=frictionRF;
 		
-	float y=z;
 	WheelFrictionCurve frictionRM=WC_RM.forwardFriction;
-	frictionRM.stiffness=y;
+	frictionRM.stiffness=stiffness;
 	WC_RM.forwardFriction=frictionRM;
 	
 	carStop=false;
@@ -544,7 +495,7 @@ public class CarController : MonoBehaviour
 		if(!timeLabel)
 		findGamePanel();
 		else
-		timeLabel.text=FormatTime((int)timeLeft).ToString();
+		timeLabel.text=FormatTime((int)timeLeft);
 		
 		
 		// GooglePlayStatus defaults to 1 when the key is absent, and 1 doubles the value of each
@@ -587,11 +538,11 @@ public class CarController : MonoBehaviour
 	if(WareCount>0)
 	{
 	
-			for(int iad=0;iad<WareCount;iad++)
+			for(int i=0;i<WareCount;i++)
 			{
-				if(Wares[iad].GetComponent<Rigidbody>())
+				if(Wares[i].GetComponent<Rigidbody>())
 				{
-				Destroy(Wares[iad].GetComponent<Rigidbody>());
+				Destroy(Wares[i].GetComponent<Rigidbody>());
 				}
 			}
 	
@@ -650,7 +601,7 @@ public class CarController : MonoBehaviour
 		else 
 		LCPointLabel.text=(WareCount*(WarePrice)).ToString();
 		
-		LCTimeLabel.text=FormatTime((int)(timeStart-timeLeft)).ToString();
+		LCTimeLabel.text=FormatTime((int)(timeStart-timeLeft));
    }
    
    /// <summary>
