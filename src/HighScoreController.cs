@@ -7,7 +7,7 @@ using UnityEngine;
 public class HighScoreController : MonoBehaviour {
 
   
-	// Leaderboard Names and CheyValues
+	// Leaderboard Names and KeyValues
 	// Highscore $
 	string Leaderboard_Money_1     					= "LEADERBOARD_ID_MONEY_1";
 	string Leaderboard_Money_2     					= "LEADERBOARD_ID_MONEY_2";

@@ -100,10 +100,10 @@ public class InviteFriendsController : MonoBehaviour {
 				// Each sender's key holds today's "month_day", so a second gift from that sender
 				// on the same day is refused; the default "0" never matches a date, so a first
 				// gift always passes.
-				if(PlayerPrefs.GetString(""+_gift.sender+"","0")!=""+""+System.DateTime.Today.Month+"_"+System.DateTime.Today.Day+""){
+				if(PlayerPrefs.GetString(_gift.sender,"0")!=System.DateTime.Today.Month+"_"+System.DateTime.Today.Day){
 					AdBonusMoney(_gift.playload);
 					// The date is stored only after the money is credited.
-					PlayerPrefs.SetString(""+_gift.sender+"",""+""+System.DateTime.Today.Month+"_"+System.DateTime.Today.Day+"");
+					PlayerPrefs.SetString(_gift.sender,System.DateTime.Today.Month+"_"+System.DateTime.Today.Day);
 			    }else{
 					AN_PoupsProxy.showMessage("Gift Accept Failed", "Only 1 Gift daily from same friend");
 				}

@@ -22,7 +22,7 @@ public class SmoothFollow : MonoBehaviour
     
     public virtual void Start()
     {
-        if (!(bool)this.target)
+        if (!this.target)
             this.target = GameObject.FindGameObjectWithTag("Truck").transform;
     }
     
@@ -32,7 +32,7 @@ public class SmoothFollow : MonoBehaviour
     /// </summary>
     public virtual void LateUpdate()
     {
-        if (!(bool)this.target)
+        if (!this.target)
             return;
         var wantedRotationAngle = this.target.eulerAngles.y;
         var wantedHeight = this.target.position.y + this.height;

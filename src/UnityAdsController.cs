@@ -55,8 +55,7 @@ public class UnityAdsController : MonoBehaviour {
 			PlayerPrefs.SetInt("LastRewardVideoClickTime", (int)LastRewardVideoClickTime);
 			PlayerPrefs.Save();
 			
-			int tmp = (int) LastRewardVideoClickTime;
-			WatchVideoLabel.text = "Next Bonus: "+tmp+" sec. ";
+			WatchVideoLabel.text = "Next Bonus: "+(int)LastRewardVideoClickTime+" sec. ";
 			WatchVideoLabel.color = Color.red;
 			
 			if(TA.enabled) {

@@ -16,7 +16,7 @@ public class WareController : MonoBehaviour
     {
         this.minBreakVel = 10;
         // The source is added at runtime. Within 10 units of it, volume stays at full.
-        this.WareASource = ((AudioSource)(this.gameObject.AddComponent(typeof(AudioSource))));
+        this.WareASource = (AudioSource)this.gameObject.AddComponent(typeof(AudioSource));
         this.WareASource.volume = 1f;
         this.WareASource.minDistance = 10;
     }
@@ -32,9 +32,9 @@ public class WareController : MonoBehaviour
     /// </summary>
     public virtual void OnCollisionEnter(Collision other)
     {
-        if ((bool)this.GetComponent<Rigidbody>())
+        if (this.GetComponent<Rigidbody>())
         {
-            if (this.GetComponent<Rigidbody>().angularVelocity.magnitude > this.minBreakVel || !((other.relativeVelocity.magnitude <= this.minBreakVel)))
+            if (this.GetComponent<Rigidbody>().angularVelocity.magnitude > this.minBreakVel || other.relativeVelocity.magnitude > this.minBreakVel)
             {
                 // Stopping first makes isPlaying false, so the break sounds below are never
                 // skipped.
