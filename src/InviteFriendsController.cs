@@ -66,7 +66,7 @@ public class InviteFriendsController : MonoBehaviour {
 	public void OpenInbox() {
 		SA_Singleton<GooglePlayManager>.instance.ShowRequestsAccepDialog();
 	}
-	private  void  AdBonusMoney ( string  playload  ){
+	private  void  AddBonusMoney ( string  playload  ){
 		int _bonusValue=Inive_Bonus_Money_Value;
 		if(playload==Inive_Bonus_Money){
 			_bonusValue=Inive_Bonus_Money_Value;
@@ -101,7 +101,7 @@ public class InviteFriendsController : MonoBehaviour {
 				// on the same day is refused; the default "0" never matches a date, so a first
 				// gift always passes.
 				if(PlayerPrefs.GetString(_gift.sender,"0")!=System.DateTime.Today.Month+"_"+System.DateTime.Today.Day){
-					AdBonusMoney(_gift.playload);
+					AddBonusMoney(_gift.playload);
 					// The date is stored only after the money is credited.
 					PlayerPrefs.SetString(_gift.sender,System.DateTime.Today.Month+"_"+System.DateTime.Today.Day);
 			    }else{
