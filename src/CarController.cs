@@ -945,7 +945,7 @@ public class CarController : MonoBehaviour
 		if(seconds<10)
 		time=time+"0"+seconds;
 		else 
-		time=time+""+seconds;
+		time=time+seconds;
 	 
 	 return time;
 	}
